@@ -48,11 +48,7 @@ public class ADManager : MonoBehaviour
 	private bool isLoaded;
 	[SerializeField]
 	private string AdmobInterstitialId, AdmobBannerIdTop, AdmobBannerIdBottom, AdmobBannerIdLeft, AdmobBannerIdRight, AdmobSmartBannerId,FacebookInterstitialId, FacebookBannerId, UnityId;
-	/// <summary>
-	/// Centred for a 500x200 box while the window is 600x150, so it sits about 50 px right of
-	/// centre and 25 px low.
-	/// </summary>
-	Rect windowRect = new Rect((Screen.width - 500) / 2, (Screen.height - 200) / 2, 600, 150);
+	Rect windowRect = new Rect((Screen.width - 600) / 2, (Screen.height - 150) / 2, 600, 150);
 	bool show;
 
 
@@ -156,9 +152,7 @@ public class ADManager : MonoBehaviour
 
 	public void LoadVungleDefault()
 	{
-		// Loads the interstitial placement (index 1), not the default one (index 0) that
-		// VungleDefault plays.
-		Vungle.loadAd (placementIdList[1]);
+		Vungle.loadAd (placementIdList[0]);
 
 
 	}
@@ -194,18 +188,15 @@ public class ADManager : MonoBehaviour
 			options["alertText"] = "If the video isn't completed you won't get your reward! Are you sure you want to close early?";
 			options["closeText"] = "Close";
 			options["continueText"] = "Keep Watching";
-			// options is built but not passed here, so the close-early prompt settings do not
-			// reach playAd.
-			Vungle.playAd(placementIdList[2]);
+			Vungle.playAd(options, placementIdList[2]);
 			// Reloads both Vungle placements right after playing so later calls can find them
 			// available.
 			Vungle.loadAd(placementIdList[2]);
 			Vungle.loadAd(placementIdList[1]);
 			FreeCoins.show = false;
-			int coin = PlayerPrefs.GetInt("PlayerCoins", 0);
-			// The reward is granted as soon as playback starts, not on completion; TotalScore is
-			// overwritten with 100 rather than added to, and coin is read but not used.
-			PlayerPrefs.SetInt("TotalScore", 100);
+			int coin = PlayerPrefs.GetInt("TotalScore", 0);
+			// The reward is granted as soon as playback starts, not on completion.
+			PlayerPrefs.SetInt("TotalScore", coin + 100);
 		}
 		else if (Advertisement.IsReady())
 		{
@@ -607,7 +598,7 @@ public class ADManager : MonoBehaviour
 			else if (interstitial.IsLoaded())
 			{
 				interstitial.Show();
-
+				shown = true;
 			}
 		}
 	}
@@ -630,6 +621,8 @@ public class ADManager : MonoBehaviour
 		switch (result)
 		{
 			case ShowResult.Finished:
+				FreeCoins.show = false;
+				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore", 0) + 100);
 				break;
 			case ShowResult.Skipped:
 				Debug.Log("The ad was skipped before reaching the end.");

@@ -6,7 +6,8 @@ using UnityEngine;
 /// The start: does Unity's part for ADManager. It makes the GameObject with its ADManager, fills
 /// each [SerializeField] field from the environment variable of the same name (unset: ""), runs
 /// Awake and Start, then for each argument calls the ADManager method of that name, as
-/// SendMessage does, and runs one frame; at the end it runs OnDestroy.
+/// SendMessage does, runs one frame and prints what the game shows (FreeCoins.show and
+/// TotalScore); at the end it runs OnDestroy.
 /// </summary>
 public static class Program
 {
@@ -34,7 +35,10 @@ public static class Program
 	public static void Send(string name)
 	{
 		if (Call(ADManager.Instance, name))
+		{
 			Frame();
+			Console.WriteLine(name + " done: FreeCoins.show " + FreeCoins.show + ", TotalScore " + PlayerPrefs.GetInt("TotalScore"));
+		}
 		else
 			Console.WriteLine(name + " is not a method of ADManager that takes no arguments: skipped");
 	}
