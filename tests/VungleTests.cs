@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,5 +50,16 @@ public class VungleTests
 		Game.Send("VungleDefault");
 
 		Assert.Contains("AdMob interstitial AdmobInterstitialId shown\nAdMob interstitial AdmobInterstitialId loaded\n", Game.Send("ShowLevelPauseCompleteQuitAds"));
+	}
+
+	[Fact]
+	public void LoadingAndPlayingAPlacementChangeItsPlayableStateInThePlacements()
+	{
+		ADManager manager = Game.Launch();
+		Dictionary<string, bool> placements = (Dictionary<string, bool>)typeof(ADManager).GetField("placements", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+		Assert.True(placements["DEFAULT_PLACEMENT_ID"]);
+
+		Game.Send("VungleDefault");
+		Assert.False(placements["DEFAULT_PLACEMENT_ID"]);
 	}
 }
