@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static List<Object> objects = new List<Object>();
+		protected static List<Object> objects = new List<Object>();
 		protected bool destroyed;
 
 		// As in Unity, an object tests false once it is null or destroyed.
@@ -27,11 +27,6 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}
-
-		protected static void Add(Object target)
-		{
-			objects.Add(target);
-		}
 	}
 
 	public class GameObject : Object
@@ -44,7 +39,7 @@ namespace UnityEngine
 		{
 			T component = new T();
 			component.gameObject = this;
-			Add(component);
+			objects.Add(component);
 			return component;
 		}
 	}
