@@ -230,8 +230,9 @@ public class ADManager : MonoBehaviour
 	public void LoadFacebookInterstitial()
 	{
 		// A new InterstitialAd replaces the field on every call, including right after Show, so
-		// the close handler disposes whichever instance the field holds at that time.
+		// the close handler disposes the instance it was set on, not the one the field holds.
 		this.interstitialAd = new AudienceNetwork.InterstitialAd(FacebookInterstitialId);
+		AudienceNetwork.InterstitialAd interstitialAd = this.interstitialAd;
 		this.interstitialAd.Register(this.gameObject);
 		AdSettings.AddTestDevice("YOUR_TEST_DEVICE_HASH");
 
@@ -253,9 +254,9 @@ public class ADManager : MonoBehaviour
 	});
 		this.interstitialAd.interstitialAdDidClose = (delegate ()
 	{
-		if (this.interstitialAd != null)
+		if (interstitialAd != null)
 		{
-			this.interstitialAd.Dispose();
+			interstitialAd.Dispose();
 		}
 	});
 
@@ -276,6 +277,8 @@ public class ADManager : MonoBehaviour
 		}
 		else
 		{
+			if (this.interstitialAd != null)
+				this.interstitialAd.Dispose();
 			LoadFacebookInterstitial();
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook Audience Network SDK (AudienceNetwork), an ad service that can't be
-// had here: an ad loads when it has a placement id, and a shown interstitial is closed at once.
+// had here: an ad loads when it has a placement id; a shown interstitial stays open until the
+// user closes it (its interstitialAdDidClose is called), and a disposed one no longer shows.
 using System;
 using UnityEngine;
 
@@ -25,6 +26,7 @@ namespace AudienceNetwork
 	public class InterstitialAd
 	{
 		string placementId;
+		bool disposed;
 		public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, interstitialAdDidClose;
 		public Action<string> InterstitialAdDidFailWithError;
 
@@ -51,13 +53,18 @@ namespace AudienceNetwork
 
 		public void Show()
 		{
+			if (disposed)
+			{
+				Console.WriteLine("Facebook interstitial " + placementId + ": disposed, not shown");
+				return;
+			}
 			Console.WriteLine("Facebook interstitial " + placementId + " shown");
 			InterstitialAdWillLogImpression();
-			interstitialAdDidClose();
 		}
 
 		public void Dispose()
 		{
+			disposed = true;
 			Console.WriteLine("Facebook interstitial " + placementId + " disposed");
 		}
 	}

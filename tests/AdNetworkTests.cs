@@ -1,3 +1,5 @@
+using System.Reflection;
+using AudienceNetwork;
 using UnityEngine;
 using Xunit;
 
@@ -51,12 +53,16 @@ public class AdNetworkTests
 	[Fact]
 	public void FacebookInterstitialShowsWhenLoadedAndAsksForANewOneEitherWay()
 	{
-		Game.Launch();
-		Assert.Contains("Facebook interstitial FacebookInterstitialId shown\nFacebook interstitial FacebookInterstitialId disposed\nFacebook interstitial FacebookInterstitialId loaded\n", Game.Send("ShowFacebookInterstitial"));
+		ADManager manager = Game.Launch();
+		InterstitialAd shownAd = (InterstitialAd)typeof(ADManager).GetField("interstitialAd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+		Assert.Contains("Facebook interstitial FacebookInterstitialId shown\nFacebook interstitial FacebookInterstitialId loaded\n", Game.Send("ShowFacebookInterstitial"));
+		// The user closes the shown ad once its replacement has loaded: the replacement shows next.
+		shownAd.interstitialAdDidClose();
+		Assert.Contains("Facebook interstitial FacebookInterstitialId shown\n", Game.Send("ShowFacebookInterstitial"));
 
 		Game.Launch("FacebookInterstitialId");
 		Assert.Contains("Facebook interstitial: no placement id\n", Game.Read());
-		Assert.StartsWith("Facebook interstitial: no placement id\nShowFacebookInterstitial done", Game.Send("ShowFacebookInterstitial"));
+		Assert.StartsWith("Facebook interstitial  disposed\nFacebook interstitial: no placement id\nShowFacebookInterstitial done", Game.Send("ShowFacebookInterstitial"));
 	}
 
 	[Fact]
