@@ -194,9 +194,6 @@ public class ADManager : MonoBehaviour
 			Vungle.loadAd(placementIdList[2]);
 			Vungle.loadAd(placementIdList[1]);
 			FreeCoins.show = false;
-			int coin = PlayerPrefs.GetInt("TotalScore", 0);
-			// The reward is granted as soon as playback starts, not on completion.
-			PlayerPrefs.SetInt("TotalScore", coin + 100);
 		}
 		else if (Advertisement.IsReady())
 		{
@@ -648,6 +645,12 @@ public class ADManager : MonoBehaviour
 		Vungle.onAdFinishedEvent += (placementID, args) =>
 		{
 			DebugLog("Ad finished - placementID " + placementID + ", was call to action clicked:" + args.WasCallToActionClicked + ", is completed view:" + args.IsCompletedView);
+			// The rewarded placement's reward is granted only once its video was watched to the end.
+			if (placementID == placementIdList[2] && args.IsCompletedView)
+			{
+				int coin = PlayerPrefs.GetInt("TotalScore", 0);
+				PlayerPrefs.SetInt("TotalScore", coin + 100);
+			}
 
 		};
 

@@ -1,5 +1,6 @@
 // Stand-in for the Vungle SDK (the global class Vungle), an ad service that can't be had here:
-// a placement given to init has an ad once loaded, until it is played.
+// a placement given to init has an ad once loaded, until it is played; each video is watched to
+// its end unless completeViews is false.
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +14,7 @@ public static class Vungle
 {
 	static List<string> placements = new List<string>();
 	static HashSet<string> available = new HashSet<string>();
+	public static bool completeViews = true;
 
 	public static event Action<string> onAdStartedEvent;
 	public static event Action<string, AdFinishedEventArgs> onAdFinishedEvent;
@@ -57,7 +59,7 @@ public static class Vungle
 		}
 		onAdStartedEvent?.Invoke(placementId);
 		Console.WriteLine("Vungle: played " + placementId + (options == null ? "" : " with " + string.Join(", ", options)));
-		onAdFinishedEvent?.Invoke(placementId, new AdFinishedEventArgs { IsCompletedView = true });
+		onAdFinishedEvent?.Invoke(placementId, new AdFinishedEventArgs { IsCompletedView = completeViews });
 		adPlayableEvent?.Invoke(placementId, false);
 	}
 }

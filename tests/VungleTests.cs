@@ -25,6 +25,9 @@ public class VungleTests
 		Assert.Equal(3, output.Split("Vungle: played REWARDED_PLACEMENT_ID with [userTag, test_user_id], [alertTitle, Careful!]").Length);
 		Assert.False(FreeCoins.show);
 		Assert.Equal(200, PlayerPrefs.GetInt("TotalScore"));
+		Vungle.completeViews = false;
+		Game.Send("Vunglerewarded");
+		Assert.Equal(200, PlayerPrefs.GetInt("TotalScore"));
 
 		Game.Launch();
 		FreeCoins.show = true;
