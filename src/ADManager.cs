@@ -475,32 +475,32 @@ public class ADManager : MonoBehaviour
 
 
 	/// <summary>
-	/// These hide methods assume the matching Show method ran first; otherwise the field is null.
+	/// These hide methods do nothing while the matching Show method has not made a banner.
 	/// </summary>
 	public void HideAdmobSmallBannerAtTopLeft()
 	{
 		// The small top banners are only hidden, while the large and smart ones are destroyed and
 		// must be recreated by their Show method.
-		Top_LeftbannerView.Hide();
+		Top_LeftbannerView?.Hide();
 	}
 
 	public void HideAdmobSmallBannerAtTopRight()
 	{
-		Top_RightbannerView.Hide();
+		Top_RightbannerView?.Hide();
 	}
 
 	public void HideAdmobLargeBannerAtBottomLeft()
 	{
-		Top_LeftLargebannerView.Destroy();
+		Top_LeftLargebannerView?.Destroy();
 	}
 
 	public void HideAdmobLargeBannerAtBottmRight()
 	{
-		Top_RightLargebannerView.Destroy();
+		Top_RightLargebannerView?.Destroy();
 	}
 	public void HideAdmobSmartBanner()
 	{
-		Smartbannerview.Destroy();
+		Smartbannerview?.Destroy();
 	}
 
 	public void ShowExitFailCompletePauseAd()

@@ -45,9 +45,11 @@ public class AdNetworkTests
 		foreach (string banner in banners)
 			Assert.Contains("AdMob banner " + banner + "\n", output);
 
+		Game.Launch();
 		PlayerPrefs.SetInt("RemoveAD", 1);
 		Assert.DoesNotContain("AdMob banner", Game.Send("ShowAdmobSmallBannerAtTopLeft", "ShowAdmobSmallBannerAtTopRight", "ShowAdmobLargeBannerAtBottomLeft", "ShowAdmobLargeBannerAtBottomRight",
-			"ShowAdmobLargeBannerAtBottomLeft_AS_Small", "ShowAdmobLargeBannerAtBottomRight_AS_Small", "ShowSmartbanner"));
+			"ShowAdmobLargeBannerAtBottomLeft_AS_Small", "ShowAdmobLargeBannerAtBottomRight_AS_Small", "ShowSmartbanner",
+			"HideAdmobSmallBannerAtTopLeft", "HideAdmobSmallBannerAtTopRight", "HideAdmobLargeBannerAtBottomLeft", "HideAdmobLargeBannerAtBottmRight", "HideAdmobSmartBanner"));
 	}
 
 	[Fact]
