@@ -322,6 +322,10 @@ public class ADManager : MonoBehaviour
 	private void RequestInterstitial()
 	{
 		string adUnitId = AdmobInterstitialId;
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new GoogleMobileAds.Api.InterstitialAd(adUnitId);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();

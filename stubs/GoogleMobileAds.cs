@@ -90,5 +90,10 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine(loaded ? "AdMob interstitial " + adUnitId + " shown" : "AdMob interstitial: not ready");
 			loaded = false;
 		}
+
+		public void Destroy()
+		{
+			Console.WriteLine("AdMob interstitial " + adUnitId + " destroyed");
+		}
 	}
 }

@@ -15,7 +15,7 @@ public class AdNetworkTests
 		Assert.Equal("AdMob interstitial AdmobInterstitialId shown\nAd is not ready to show yet.\n", Game.Read());
 
 		Program.Frame();
-		Assert.Equal("AdMob interstitial AdmobInterstitialId loaded\n", Game.Read());
+		Assert.Equal("AdMob interstitial AdmobInterstitialId destroyed\nAdMob interstitial AdmobInterstitialId loaded\n", Game.Read());
 		Assert.Contains("AdMob interstitial AdmobInterstitialId shown\n", Game.Send("ShowInterstitial"));
 
 		PlayerPrefs.SetInt("RemoveAD", 1);

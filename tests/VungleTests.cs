@@ -52,7 +52,7 @@ public class VungleTests
 		Game.Launch("UnityId");
 		Game.Send("VungleDefault");
 
-		Assert.Contains("AdMob interstitial AdmobInterstitialId shown\nAdMob interstitial AdmobInterstitialId loaded\n", Game.Send("ShowLevelPauseCompleteQuitAds"));
+		Assert.Contains("AdMob interstitial AdmobInterstitialId shown\nAdMob interstitial AdmobInterstitialId destroyed\nAdMob interstitial AdmobInterstitialId loaded\n", Game.Send("ShowLevelPauseCompleteQuitAds"));
 	}
 
 	[Fact]
