@@ -34,8 +34,8 @@ public class ADManager : MonoBehaviour
 
 	static BannerView Top_LeftbannerView;
 	static BannerView Top_RightbannerView;
-	static BannerView Top_LeftLargebannerView;
-	static BannerView Top_RightLargebannerView;
+	static BannerView Bottom_LeftLargebannerView;
+	static BannerView Bottom_RightLargebannerView;
 	static BannerView Smartbannerview;
 	static GoogleMobileAds.Api.InterstitialAd interstitial;
 	static bool shown;
@@ -397,13 +397,13 @@ public class ADManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
 			string topBannerId = AdmobBannerIdLeft;
-			if (Top_LeftLargebannerView != null)
+			if (Bottom_LeftLargebannerView != null)
 			{
-				Top_LeftLargebannerView.Destroy();
+				Bottom_LeftLargebannerView.Destroy();
 			}
-			Top_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomLeft);
+			Bottom_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomLeft);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
-			Top_LeftLargebannerView.LoadAd(bannerRequest);
+			Bottom_LeftLargebannerView.LoadAd(bannerRequest);
 		}
 
 	}
@@ -413,13 +413,13 @@ public class ADManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
 			string topBannerId = AdmobBannerIdRight;
-			if (Top_RightLargebannerView != null)
+			if (Bottom_RightLargebannerView != null)
 			{
-				Top_RightLargebannerView.Destroy();
+				Bottom_RightLargebannerView.Destroy();
 			}
-			Top_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomRight);
+			Bottom_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomRight);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
-			Top_RightLargebannerView.LoadAd(bannerRequest);
+			Bottom_RightLargebannerView.LoadAd(bannerRequest);
 		}
 
 	}
@@ -433,13 +433,13 @@ public class ADManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
 			string topBannerId = AdmobBannerIdLeft;
-			if (Top_LeftLargebannerView != null)
+			if (Bottom_LeftLargebannerView != null)
 			{
-				Top_LeftLargebannerView.Destroy();
+				Bottom_LeftLargebannerView.Destroy();
 			}
-			Top_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomLeft);
+			Bottom_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomLeft);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
-			Top_LeftLargebannerView.LoadAd(bannerRequest);
+			Bottom_LeftLargebannerView.LoadAd(bannerRequest);
 		}
 
 	}
@@ -449,13 +449,13 @@ public class ADManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
 			string topBannerId = AdmobBannerIdRight;
-			if (Top_RightLargebannerView != null)
+			if (Bottom_RightLargebannerView != null)
 			{
-				Top_RightLargebannerView.Destroy();
+				Bottom_RightLargebannerView.Destroy();
 			}
-			Top_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomRight);
+			Bottom_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomRight);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
-			Top_RightLargebannerView.LoadAd(bannerRequest);
+			Bottom_RightLargebannerView.LoadAd(bannerRequest);
 		}
 
 	}
@@ -495,12 +495,12 @@ public class ADManager : MonoBehaviour
 
 	public void HideAdmobLargeBannerAtBottomLeft()
 	{
-		Top_LeftLargebannerView?.Destroy();
+		Bottom_LeftLargebannerView?.Destroy();
 	}
 
 	public void HideAdmobLargeBannerAtBottmRight()
 	{
-		Top_RightLargebannerView?.Destroy();
+		Bottom_RightLargebannerView?.Destroy();
 	}
 	public void HideAdmobSmartBanner()
 	{
