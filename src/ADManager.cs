@@ -111,8 +111,7 @@ public class ADManager : MonoBehaviour
 		// match the entry order above; it must exist before Start, which indexes it.
 		placementIdList = new List<string>(placements.Keys);
 		InitUnityadd(UnityId.Trim());
-		var appID = androidAppID;
-		Vungle.init (appID, placementList);
+		Vungle.init (androidAppID, placementList);
 		initializeEventHandlers ();
 	}
 	void Start()
@@ -128,7 +127,7 @@ public class ADManager : MonoBehaviour
 		// shown is set after every AdMob interstitial Show. Once the shown ad no longer reports
 		// loaded, a fresh one is requested so the next Show call has something ready; the flag is
 		// cleared so this happens once per show.
-		if (shown == true)
+		if (shown)
 		{
 			if (interstitial.IsLoaded())
 			{
@@ -321,12 +320,11 @@ public class ADManager : MonoBehaviour
 
 	private void RequestInterstitial()
 	{
-		string adUnitId = AdmobInterstitialId;
 		if (interstitial != null)
 		{
 			interstitial.Destroy();
 		}
-		interstitial = new GoogleMobileAds.Api.InterstitialAd(adUnitId);
+		interstitial = new GoogleMobileAds.Api.InterstitialAd(AdmobInterstitialId);
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.
@@ -361,13 +359,12 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobBannerIdTop;
 			if (Top_LeftbannerView != null)
 			{
 				Top_LeftbannerView.Destroy();
 			}
 
-			Top_LeftbannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.TopLeft);
+			Top_LeftbannerView = new BannerView(AdmobBannerIdTop, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.TopLeft);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Top_LeftbannerView.LoadAd(bannerRequest);
 		}
@@ -379,13 +376,12 @@ public class ADManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
 			// The top-right banner uses the AdmobBannerIdBottom unit id.
-			string topBannerId = AdmobBannerIdBottom;
 			if (Top_RightbannerView != null)
 			{
 				Top_RightbannerView.Destroy();
 			}
 
-			Top_RightbannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.TopRight);
+			Top_RightbannerView = new BannerView(AdmobBannerIdBottom, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.TopRight);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Top_RightbannerView.LoadAd(bannerRequest);
 		}
@@ -396,12 +392,11 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobBannerIdLeft;
 			if (Bottom_LeftLargebannerView != null)
 			{
 				Bottom_LeftLargebannerView.Destroy();
 			}
-			Bottom_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomLeft);
+			Bottom_LeftLargebannerView = new BannerView(AdmobBannerIdLeft, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomLeft);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Bottom_LeftLargebannerView.LoadAd(bannerRequest);
 		}
@@ -412,12 +407,11 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobBannerIdRight;
 			if (Bottom_RightLargebannerView != null)
 			{
 				Bottom_RightLargebannerView.Destroy();
 			}
-			Bottom_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomRight);
+			Bottom_RightLargebannerView = new BannerView(AdmobBannerIdRight, GoogleMobileAds.Api.AdSize.MediumRectangle, GoogleMobileAds.Api.AdPosition.BottomRight);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Bottom_RightLargebannerView.LoadAd(bannerRequest);
 		}
@@ -432,12 +426,11 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobBannerIdLeft;
 			if (Bottom_LeftLargebannerView != null)
 			{
 				Bottom_LeftLargebannerView.Destroy();
 			}
-			Bottom_LeftLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomLeft);
+			Bottom_LeftLargebannerView = new BannerView(AdmobBannerIdLeft, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomLeft);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Bottom_LeftLargebannerView.LoadAd(bannerRequest);
 		}
@@ -448,12 +441,11 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobBannerIdRight;
 			if (Bottom_RightLargebannerView != null)
 			{
 				Bottom_RightLargebannerView.Destroy();
 			}
-			Bottom_RightLargebannerView = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomRight);
+			Bottom_RightLargebannerView = new BannerView(AdmobBannerIdRight, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.BottomRight);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Bottom_RightLargebannerView.LoadAd(bannerRequest);
 		}
@@ -464,13 +456,12 @@ public class ADManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("RemoveAD") == 0)
 		{
-			string topBannerId = AdmobSmartBannerId;
 			if (Smartbannerview != null)
 			{
 				Smartbannerview.Destroy();
 			}
 
-			Smartbannerview = new BannerView(topBannerId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
+			Smartbannerview = new BannerView(AdmobSmartBannerId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
 			AdRequest bannerRequest = new AdRequest.Builder().Build();
 			Smartbannerview.LoadAd(bannerRequest);
 		}
